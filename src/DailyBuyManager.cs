@@ -33,7 +33,7 @@ public class DailyBuyManager : Singleton<DailyBuyManager>
         // drops it so a new one can be drawn.
         if (dailyOfferModel.isBuy) {
 
-            DateTime buyTime = Singleton<TimeUtils>.Instance.ConvertUTCSecondToDateTime(dailyOfferModel.buyTime);
+            DateTime buyTime = TimeUtils.ConvertUTCSecondToDateTime(dailyOfferModel.buyTime);
 
             TimeSpan tSpan = DateTime.Today-buyTime;
             TimeSpan timeSpan = new TimeSpan(1, 0, 0);
@@ -46,14 +46,14 @@ public class DailyBuyManager : Singleton<DailyBuyManager>
         }
         
         long activeTime = dailyOfferModel.activeTime;
-        long currentTime = Singleton<TimeUtils>.Instance.GetCurrentUTSeconds();
+        long currentTime = TimeUtils.GetCurrentUTSeconds();
         
         // An activeTime of 0 means the offer has no deadline yet and shows at once.
         if (activeTime == 0) return true;
 
         // The day is judged from 600 seconds before activeTime, so an offer ending 00:05 counts as
         // the previous day.
-        DateTime showTime = Singleton<TimeUtils>.Instance.ConvertUTCSecondToDateTime(activeTime - 600);
+        DateTime showTime = TimeUtils.ConvertUTCSecondToDateTime(activeTime - 600);
         bool isToday = DateTime.Now.Subtract(showTime).Days == 0;
         if (isToday) {
             

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Patterns;
 using LitJson;
+using ALRALOR;
 
 /// <summary>
 /// Home-screen bottom bar. Init must run before Update does any work, because every view lookup
@@ -192,7 +193,7 @@ public class LoginBottomView : MonoBehaviour
     private void ShowPropsShop(GameObject obj)
     {
         Singleton<SoundManager>.Instance.playButtonClip();
-        ShopUtil.ShowShopMediator(ShopConst.ShopOpenSource.Props, false);
+        ShopController.ShowShopMediator(ShopConst.ShopOpenSource.Props, false);
     }
     
     private void InitMenuView()

@@ -101,7 +101,7 @@ public class ShopController
 
         // Opens the shop only if closed, then flags a diamond shortage and records how it was
         // opened.
-        if (!GameUIUtils.isShowWindow(WindowID.WindowID_Shop))
+        if (!GameUIUtils.IsShowWindow(WindowID.WindowID_Shop))
         {
             GameUIUtils.OnShowWindow(WindowID.WindowID_Shop);
         }

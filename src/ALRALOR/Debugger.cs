@@ -180,7 +180,7 @@ namespace ALRALOR
 					// exceptions within the same timestamp map to the same file, so the second
 					// takes the exists branch and writes nothing while still using up one of the
 					// three slots.
-					var path = UnityEngine.Application.persistentDataPath + @"\csharpcrash\" + UnityEngine.Application.version + @"\" + timestamp;
+					var path = UnityEngine.Application.persistentDataPath + "/csharpcrash/" + UnityEngine.Application.version + "/" + timestamp;
 					// The directory must exist before CreateText, which does not create missing
 					// folders.
 					Utils.CreateDir( path );

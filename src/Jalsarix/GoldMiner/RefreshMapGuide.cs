@@ -23,7 +23,7 @@ namespace Jalsarix.GoldMiner
             LevelManager levelManager = LevelManager.Instance;
             // The map moves on only when money is strictly bigger than the map cost; the cost is
             // taken first, then the map level is raised and loaded.
-            if (MoneyDataManager.Instance.CurrentUserMoney.IsBiggerThan(LevelManager.Instance.curMapCost))
+            if (MoneyDataManager.Instance.CurrentUserMoney.isBiggerThan(LevelManager.Instance.curMapCost))
             {
                 MoneyDataManager.Instance.MinMoneyData(LevelManager.Instance.curMapCost);
                 levelManager.LoadMapLeve(++CommonDataManager.Instance.UserMapLevel, false);

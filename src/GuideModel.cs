@@ -1,0 +1,7 @@
+/// <summary>
+/// A row of the guide table: a guide this version can show.
+/// </summary>
+public class GuideModel
+{
+    public int ID;
+}

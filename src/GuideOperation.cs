@@ -1,0 +1,7 @@
+public enum GuideOperation
+{
+    GuideOperationShowPage,
+    GuideOperationHidePage,
+    GuideOperationPlayAnim,
+    GuideOperationDidClick
+}

@@ -1,0 +1,6 @@
+namespace Jalsarix.GoldMiner
+{
+    public class Gold : Mine
+    {
+    }
+}

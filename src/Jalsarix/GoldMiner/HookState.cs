@@ -1,0 +1,7 @@
+namespace Jalsarix.GoldMiner
+{
+    public enum HookState
+    {
+        Rotate
+    }
+}

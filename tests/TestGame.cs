@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Reflection;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The tests' own helper: every test starts from an empty data folder, fresh singletons and no
+/// facade, and drives the program through the stand-in host.
+/// </summary>
+public abstract class TestGame
+{
+    private static readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+
+    protected TestGame()
+    {
+        Application.persistentDataPath = DataPath;
+        if (Directory.Exists(DataPath))
+        {
+            Directory.Delete(DataPath, true);
+        }
+        Directory.CreateDirectory(DataPath);
+        Screen.SetResolution(750, 1334, true);
+        Store.Paid = false;
+        SetStatic(typeof(ALRALOR.Debugger), "_nDumpCount", 0);
+        ALRALOR.Debugger.IsLog = false;
+        Restart();
+    }
+
+    /// <summary>A new process on the same data: engine, singletons, windows and facade are fresh.</summary>
+    protected static void Restart()
+    {
+        PlayerLoop.Reset();
+        foreach (Type type in typeof(Player).Assembly.GetTypes())
+        {
+            Type baseType = type.BaseType;
+            if (baseType != null && baseType.IsGenericType && (baseType.GetGenericTypeDefinition() == typeof(Singleton<>) || baseType.GetGenericTypeDefinition() == typeof(MonoSingleton<>)))
+            {
+                SetStatic(baseType, "instance", null);
+            }
+        }
+        SetStatic(typeof(Facade), "instance", null);
+        ((System.Collections.IDictionary)typeof(GameUIUtils).GetField("openWindows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+    }
+
+    /// <summary>Starts the program and runs it until the main scene is up.</summary>
+    protected static void StartGame()
+    {
+        Player.Start(DataPath);
+        for (int i = 0; i < 1200 && GameObject.Find("BottomBar") == null; i++)
+        {
+            PlayerLoop.Step();
+        }
+        PlayerLoop.Step();
+    }
+
+    protected static void Click(string name)
+    {
+        Assert.True(Player.Click(name), "nothing to click: " + name);
+        PlayerLoop.Step();
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    protected static string Label(string name)
+    {
+        return Find(name).GetComponent<UILabel>().text;
+    }
+
+    private static void SetStatic(Type type, string field, object value)
+    {
+        type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+    }
+}
