@@ -2,7 +2,7 @@
 // It sets persistentDataPath, loads the first scene, runs frames and reads typed commands:
 //   show            prints the active objects with their labels and sprite names (the renderer)
 //   click NAME      clicks the active object of that name or path (the topmost when several)
-//   wait SECONDS    runs frames for that much simulated time
+//   wait SECONDS    runs frames for that long, at the pace of the real clock
 //   quit            sends OnApplicationPause(true) and ends
 using System;
 using System.Collections.Generic;
@@ -36,7 +36,7 @@ public static class Player
                     PlayerLoop.Step();
                     break;
                 case "wait":
-                    PlayerLoop.Run(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
+                    Wait(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case "quit":
                     Quit();
@@ -60,6 +60,21 @@ public static class Player
         PlayerLoop.Reset();
         SceneManager.LoadScene(FirstScene);
         PlayerLoop.Step();
+    }
+
+    /// <summary>Runs frames for the given seconds, each frame waiting for its time on the real clock.</summary>
+    public static void Wait(float seconds)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int frame = 1; frame * PlayerLoop.FrameTime <= seconds + 0.001f; frame++)
+        {
+            PlayerLoop.Step();
+            int ahead = (int)(frame * PlayerLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0)
+            {
+                System.Threading.Thread.Sleep(ahead);
+            }
+        }
     }
 
     public static void Quit()
