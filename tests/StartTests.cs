@@ -10,6 +10,7 @@ public class StartTests : TestGame
     {
         Player.Start(Application.persistentDataPath);
         Assert.Equal("0%", Label("LoadingLabel"));
+        Assert.Equal("Atlas/Common/Material/LoadingMaterial", Find("Background").GetComponent<UITexture>().material.name);
         PlayerLoop.Run(2f);
         Assert.Equal("100%", Label("LoadingLabel"));
         Assert.Null(Find("BottomBar"));
@@ -18,6 +19,34 @@ public class StartTests : TestGame
         Assert.NotNull(Find("BottomBar/menu"));
         Assert.StartsWith("u", CommonNativaDataManager.Instance.UserID);
         Assert.True(SwitchersManager.Instance.ShouldShowOverGlid);
+        Assert.Null(CheckModeHelper.Instance.CheckModeAtlas);
+    }
+
+    [Fact]
+    public void ALadyUserStartsInCheckMode()
+    {
+        Player.Start(Application.persistentDataPath);
+        UserDataManager.Instance.mRemoteConfig.switchers.isLady_user = true;
+        RunToMainScene();
+        Assert.NotNull(CheckModeHelper.Instance.CheckModeAtlas);
+        Click("menu");
+        Assert.Equal("CheckMode/Menu_Avator", Find("with_angel_click_people").GetComponent<UISprite>().spriteName);
+    }
+
+    [Fact]
+    public void NewEventBadgeShowsWhileAnUnseenEventRunsOnceClaimed()
+    {
+        IOHelper.CreateDirectory(Application.persistentDataPath + "/userData/1");
+        IOHelper.SetData(Application.persistentDataPath + "/userData/1/saveData", new SaveDataModel { ClaimedTimes = 1 });
+        UserDataManager.Instance.UserData.mainList[1].Locked = false;
+        Player.Start(Application.persistentDataPath);
+        long now = TimeUtils.GetCurrentUTSeconds();
+        UserDataManager.Instance.mRemoteConfig.mAdventureEvent = new[] { new AdventureEventModel { name = "Harvest Festival", startEventTime = now - 60, finishEventTime = now + 3600 } };
+        RunToMainScene();
+        Assert.NotNull(Find("new_spritebg"));
+        AdventureEventManager.Instance.HadNewEvent = false;
+        PlayerLoop.Run(1f);
+        Assert.Null(Find("new_spritebg"));
     }
 
     [Fact]

@@ -50,6 +50,12 @@ public abstract class TestGame
     protected static void StartGame()
     {
         Player.Start(DataPath);
+        RunToMainScene();
+    }
+
+    /// <summary>Runs the started program until the main scene is up.</summary>
+    protected static void RunToMainScene()
+    {
         for (int i = 0; i < 1200 && GameObject.Find("BottomBar") == null; i++)
         {
             PlayerLoop.Step();
