@@ -41,11 +41,9 @@ namespace Jalsarix.GoldMiner
                 curMapModel = Singleton<CSVModelManager>.Instance.MapDataModelDic[level];
                 curMapCost = new BigNumber().SetNumber(curMapModel.mapCostNum, curMapModel.mapCostUnit);
                 Singleton<HookManager>.Instance.curPerHookCost = new BigNumber().SetNumber(curMapModel.hookCostNum, curMapModel.hookCostUnit);
-                // Mines are rebuilt before the level is saved, so RefreshMine reads the previous
-                // UserMapLevel unless it already matches.
-                Singleton<MineManager>.Instance.RefreshMine(init);
-
+                // The level is saved before the mines are rebuilt, as RefreshMine reads UserMapLevel.
                 Singleton<CommonDataManager>.Instance.UserMapLevel = level;
+                Singleton<MineManager>.Instance.RefreshMine(init);
             }
         }
     }
