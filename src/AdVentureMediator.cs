@@ -118,7 +118,7 @@ public class AdVentureMediator : WindowMediator
              {
                 if (next.BeginEventActiv)
                 {
-                    return 1;
+                    return -1;
                 }
                 if (next.FinishEventActiv)
                 {
