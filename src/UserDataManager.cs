@@ -21,7 +21,8 @@ public class UserDataManager : Singleton<UserDataManager>
     private int claimTimes;
 
     /// <summary>
-    /// A new player gets every product of the product table with only the first unlocked.
+    /// A new player gets every product of the product table with only the first unlocked, and
+    /// the install time is stored then.
     /// </summary>
     public UserData UserData
     {
@@ -36,6 +37,7 @@ public class UserDataManager : Singleton<UserDataManager>
                     products[0].Locked = false;
                     userData = new UserData { mainList = products.ToArray() };
                     PlayerPrefs.SetString(USER_DATA, JsonMapper.ToJson(userData));
+                    getFirstInstallTime();
                 }
                 else
                 {
