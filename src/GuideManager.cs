@@ -207,11 +207,8 @@ public class GuideManager : Singleton<GuideManager>
     /// <param name="guideID">Guide I.</param>
     private bool IsUnShownDicContainsKey(GuideID guideID)
     {
-        // This also sets currentGuideID as a side effect, so when the check passes but the window
-        // does not open, later ShowGuideView calls return early.
         if(unShownGuideDic.ContainsKey((int)guideID))
         {
-            currentGuideID = guideID;
             return true;
         }
         return false;
