@@ -21,8 +21,16 @@ public static class IOHelper
         File.WriteAllText(path, JsonMapper.ToJson(data));
     }
 
+    /// <summary>
+    /// A file holding no model (empty) is as unreadable as broken JSON: both throw.
+    /// </summary>
     public static T GetData<T>(string path)
     {
-        return JsonMapper.ToObject<T>(File.ReadAllText(path));
+        T data = JsonMapper.ToObject<T>(File.ReadAllText(path));
+        if (data == null)
+        {
+            throw new InvalidDataException("no data in " + path);
+        }
+        return data;
     }
 }
