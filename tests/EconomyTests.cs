@@ -5,29 +5,6 @@ using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Records the notifications it lists, as a window's mediator would hear them.</summary>
-public class Listener : Mediator
-{
-    private readonly string[] names;
-    public readonly List<INotification> Heard = new List<INotification>();
-
-    public Listener(params string[] names) : base("TestListener")
-    {
-        this.names = names;
-        Facade.Instance.RegisterMediator(this);
-    }
-
-    public override IEnumerable<string> ListNotificationInterests
-    {
-        get { return names; }
-    }
-
-    public override void HandleNotification(INotification notification)
-    {
-        Heard.Add(notification);
-    }
-}
-
 public class EconomyTests : TestGame
 {
     private static UserDataManager User
@@ -40,18 +17,11 @@ public class EconomyTests : TestGame
         return new BigNumber().SetNumber(number, unit);
     }
 
-    private static List<string> Logs()
-    {
-        List<string> logs = new List<string>();
-        Application.logMessageReceived += (text, stack, type) => logs.Add(text);
-        return logs;
-    }
-
     [Fact]
     public void ShopListsDiamondsAndPropsAndOpensWithItsSource()
     {
         new AppFacade();
-        Listener listener = new Listener("cmd_show_diamond_not_enough");
+        TestListener listener = new TestListener("cmd_show_diamond_not_enough");
         User.UserData.mainList[0].Number = 10;
         ShopController shop = new ShopController();
 
@@ -134,7 +104,7 @@ public class EconomyTests : TestGame
     public void MenuRedDotFollowsMoneyAddedAndTakenForManagersAndUpgrades()
     {
         StartGame();
-        Listener listener = new Listener("cmd_money_changed");
+        TestListener listener = new TestListener("cmd_money_changed");
         LoginHelper helper = new LoginHelper();
         GameObject dot = Find("BottomBar/menu").transform.Find("menu_red_dot").gameObject;
         Assert.False(dot.activeSelf);
@@ -158,7 +128,7 @@ public class EconomyTests : TestGame
     public void SlotsAndFreeBonusUseTheRemoteTablesElseTheLocalOnes()
     {
         new AppFacade();
-        Listener listener = new Listener("cmd_money_changed");
+        TestListener listener = new TestListener("cmd_money_changed");
         Assert.Equal(30, new SlotsController().GetFreeSlotsList()[5].diamond);
         Assert.Equal(2, new FreeBonusController().GetFreeBonusModel().type);
         User.mRemoteConfig = null;

@@ -16,13 +16,12 @@ public class GuideTests : TestGame
     {
         StartGame();
         TestListener listener = new TestListener("cmd_watch_ad_guide_show_ad", "cmd_ad_view_show_guide");
-        Facade.Instance.RegisterMediator(listener);
         Guides.ShowGuideView(9);
         Assert.Equal(GuideID.WatchAD, Guides.CurrentGuideID);
         Click("WatchAD/frame");
         Assert.Null(Find("WatchAD"));
         Assert.Equal(GuideID.InVaild, Guides.CurrentGuideID);
-        Assert.Equal(new[] { "cmd_watch_ad_guide_show_ad", "cmd_ad_view_show_guide" }, listener.Got.ConvertAll(n => n.Name));
+        Assert.Equal(new[] { "cmd_watch_ad_guide_show_ad", "cmd_ad_view_show_guide" }, listener.Heard.ConvertAll(n => n.Name));
         Assert.Equal("[9]", CommonNativaDataManager.Instance.ShowedGuide);
     }
 
@@ -31,7 +30,7 @@ public class GuideTests : TestGame
     {
         PlayerPrefs.SetString("ClaimedAngel", JsonMapper.ToJson(new BigNumber().SetNumber(12)));
         StartGame();
-        List<string> logs = TestListener.Logs();
+        List<string> logs = Logs();
         Guides.ShowGuideView(11);
         Assert.Equal("12", Label("angel_number_label"));
         Assert.NotNull(Find("dialog_1/arrow_1"));
@@ -52,7 +51,7 @@ public class GuideTests : TestGame
     public void SlotsGuideButtonClosesItAndOpensTheSlots()
     {
         StartGame();
-        List<string> logs = TestListener.Logs();
+        List<string> logs = Logs();
         Guides.ShowGuideView(14);
         Click("DailyBonus_Button");
         Assert.Null(Find("SlotsGuideView"));

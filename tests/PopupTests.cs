@@ -5,36 +5,6 @@ using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Records the notifications it lists, as a mediator of the running program would.</summary>
-public class TestListener : Mediator
-{
-    private readonly string[] names;
-    public readonly List<INotification> Got = new List<INotification>();
-
-    public TestListener(params string[] names) : base("TestListener")
-    {
-        this.names = names;
-    }
-
-    public override IEnumerable<string> ListNotificationInterests
-    {
-        get { return names; }
-    }
-
-    public override void HandleNotification(INotification notification)
-    {
-        Got.Add(notification);
-    }
-
-    /// <summary>Starts collecting log lines (after StartGame: a start clears the log hooks).</summary>
-    public static List<string> Logs()
-    {
-        List<string> logs = new List<string>();
-        Application.logMessageReceived += (text, stack, type) => logs.Add(text);
-        return logs;
-    }
-}
-
 public class PopupTests : TestGame
 {
     private static bool Shown(WindowID id)
@@ -86,7 +56,7 @@ public class PopupTests : TestGame
     public void RateUsFacesLogAndMoveOnAndBackRecordsTheQuit()
     {
         StartGame();
-        List<string> logs = TestListener.Logs();
+        List<string> logs = Logs();
         UserProductModel product = UserDataManager.Instance.UserData.mainList[5];
         product.Number = 5;
         new LoginHelper().CheckGuide(5, product);
@@ -124,9 +94,8 @@ public class PopupTests : TestGame
     public void GuidePanelShowsHidesReportsTapsAndClosesAfterTheAnimation()
     {
         StartGame();
-        List<string> logs = TestListener.Logs();
+        List<string> logs = Logs();
         TestListener listener = new TestListener("cmd_guide_notification");
-        Facade.Instance.RegisterMediator(listener);
         GameUIUtils.OnShowWindow(WindowID.WindowID_Guide);
         Facade.Instance.SendNotification("cmd_guide_notification", new GuideMessage(GuidePage.GuidePageFiveClick, GuideOperation.GuideOperationShowPage));
         Assert.NotNull(Find("guidePanel/guide_5"));
@@ -135,7 +104,7 @@ public class PopupTests : TestGame
 
         Click("guide_5/5");
         Assert.Contains("event guide_on_begin: =hire_manager (total)", logs);
-        GuideMessage click = (GuideMessage)listener.Got[1].Body;
+        GuideMessage click = (GuideMessage)listener.Heard[1].Body;
         Assert.Equal(GuidePage.GuidePageFiveClick, click.pageNumber);
         Assert.Equal(GuideOperation.GuideOperationDidClick, click.operation);
 
@@ -160,7 +129,7 @@ public class PopupTests : TestGame
     public void DailyOfferPickerSetsThePositionAndBackCloses()
     {
         StartGame();
-        List<string> logs = TestListener.Logs();
+        List<string> logs = Logs();
         DailyBuyProxy proxy = (DailyBuyProxy)Facade.Instance.RetrieveProxy("DailyBuyProxy");
         GameUIUtils.OnShowWindow(WindowID.WindowID_TestDailyOffer);
         Click("Sprite_2");

@@ -133,8 +133,7 @@ public class StartTests : TestGame
         UserDataManager.Instance.UserData.mainList[1].Locked = false;
         StartGame();
         Assert.NotNull(Find("adventure_event"));
-        List<string> logs = new List<string>();
-        Application.logMessageReceived += (condition, stack, type) => logs.Add(condition);
+        List<string> logs = Logs();
         Click("diamond_store");
         Assert.Contains("shop opened from Props", logs);
         Click("adventure_event");

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
@@ -63,6 +65,14 @@ public abstract class TestGame
         PlayerLoop.Step();
     }
 
+    /// <summary>Starts collecting log lines (after a start: a start clears the log hooks).</summary>
+    protected static List<string> Logs()
+    {
+        List<string> logs = new List<string>();
+        Application.logMessageReceived += (text, stack, type) => logs.Add(text);
+        return logs;
+    }
+
     protected static void Click(string name)
     {
         Assert.True(Player.Click(name), "nothing to click: " + name);
@@ -82,5 +92,28 @@ public abstract class TestGame
     private static void SetStatic(Type type, string field, object value)
     {
         type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+    }
+}
+
+/// <summary>Records the notifications it lists, as a window's mediator would hear them.</summary>
+public class TestListener : Mediator
+{
+    private readonly string[] names;
+    public readonly List<INotification> Heard = new List<INotification>();
+
+    public TestListener(params string[] names) : base("TestListener")
+    {
+        this.names = names;
+        Facade.Instance.RegisterMediator(this);
+    }
+
+    public override IEnumerable<string> ListNotificationInterests
+    {
+        get { return names; }
+    }
+
+    public override void HandleNotification(INotification notification)
+    {
+        Heard.Add(notification);
     }
 }
