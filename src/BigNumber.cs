@@ -87,11 +87,6 @@ public class BigNumber
         return ToIntegerString(3, true);
     }
 
-    public override string ToString()
-    {
-        return ToIntegerString(2, true);
-    }
-
     private string UnitName()
     {
         return unit < UnitNames.Length ? UnitNames[unit] : "e" + (unit * 3);

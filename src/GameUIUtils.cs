@@ -143,7 +143,7 @@ public static class GameUIUtils
         foreach (KeyValuePair<WindowID, object> pair in new List<KeyValuePair<WindowID, object>>(openWindows))
         {
             Mediator mediator = pair.Value as Mediator;
-            GameObject view = mediator != null ? mediator.ViewComponent as GameObject : ((WindowBase)pair.Value) == null ? null : ((WindowBase)pair.Value).gameObject;
+            GameObject view = mediator != null ? mediator.ViewComponent as GameObject : ((WindowBase)pair.Value).gameObject;
             if (view == null)
             {
                 OnCloseWindow(pair.Key);

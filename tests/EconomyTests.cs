@@ -30,8 +30,8 @@ public class EconomyTests : TestGame
         Assert.Equal("10%", diamonds[1].discount);
         Assert.Equal("diamond_1200", diamonds[2].product_key);
         List<PropViewModel> props = shop.GetPropViewList();
-        Assert.Equal("36K", props[0].instantCash.ToString());
-        Assert.Equal("864K", props[1].instantCash.ToString());
+        Assert.Equal("36K", props[0].instantCash.ToIntegerString(2, true));
+        Assert.Equal("864K", props[1].instantCash.ToIntegerString(2, true));
         Assert.Equal(0.25f, props[2].angelBonus);
         Assert.Null(props[2].instantCash);
         Assert.Equal(new[] { "1 hour", "5 hours", "1 day", "2 days" }, new[] { 1, 5, 47, 48 }.Select(shop.GetTimeText));
@@ -115,7 +115,7 @@ public class EconomyTests : TestGame
         helper.MinusUserMoney(Money(1.5, 1));
         PlayerLoop.Run(1f);
         Assert.False(dot.activeSelf);
-        Assert.Equal("500", User.GetUserMoney().ToString());
+        Assert.Equal("500", User.GetUserMoney().ToIntegerString(2, true));
         Assert.Equal(2, listener.Heard.Count);
 
         PlayerPrefs.SetString("ManagerRecord", "[1]");
@@ -147,7 +147,7 @@ public class EconomyTests : TestGame
 
         new FreeBonusController().AddBonusToUser(Money(5, 1));
         new FreeBonusController().AddBonusToUser(Money(5, 1));
-        Assert.Equal("10K", User.GetUserMoney().ToString());
+        Assert.Equal("10K", User.GetUserMoney().ToIntegerString(2, true));
         Assert.Equal(NotifyConst.MonenyChanged.MoneyChangedFromOther, listener.Heard[0].Body);
         Assert.Equal(2, PlayerPrefs.GetInt("FreeBonusSuccessTimes"));
     }

@@ -24,7 +24,7 @@ public class GoldMinerTests : TestGame
 
     private static string Money()
     {
-        return MoneyDataManager.Instance.CurrentUserMoney.ToString();
+        return MoneyDataManager.Instance.CurrentUserMoney.ToIntegerString(2, true);
     }
 
     private void NoErrors()
@@ -53,7 +53,7 @@ public class GoldMinerTests : TestGame
         Mine caught = MineManager.Instance.CacheMineList[1];
         HookManager.Instance.curCatcheMine = caught;
         HookManager.Instance.GetMine();
-        Assert.Equal("500", GoldDataManager.Instance.CurrentUserGold.ToString());
+        Assert.Equal("500", GoldDataManager.Instance.CurrentUserGold.ToIntegerString(2, true));
         Assert.True(caught == null);
         Assert.DoesNotContain(1, Indices());
         Assert.Equal(19, Indices().Count);
@@ -70,7 +70,7 @@ public class GoldMinerTests : TestGame
         Restart();
         StartMiner();
         Assert.Equal(Enumerable.Range(0, 20).Where(i => i != 5), Indices());
-        Assert.Equal("500", GoldDataManager.Instance.CurrentUserGold.ToString());
+        Assert.Equal("500", GoldDataManager.Instance.CurrentUserGold.ToIntegerString(2, true));
         Assert.False(GameUIUtils.IsShowWindow(WindowID.WindowID_HookGuide));
         NoErrors();
     }
@@ -159,7 +159,7 @@ public class GoldMinerTests : TestGame
         Store.Paid = true;
         Click("LimitedOfferTable/0");
         Assert.Equal("100", Label("ChargeView/DiamondNumLabel"));
-        Assert.Equal("5K", GoldDataManager.Instance.CurrentUserGold.ToString());
+        Assert.Equal("5K", GoldDataManager.Instance.CurrentUserGold.ToIntegerString(2, true));
         Assert.Equal("34K", Money());
         Click("DiamondBtn");
         Click("DiamondTable/2");

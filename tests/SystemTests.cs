@@ -13,7 +13,7 @@ public class SystemTests : TestGame
 
     private static string Money()
     {
-        return Singleton<UserDataManager>.Instance.GetUserMoney().ToString();
+        return Singleton<UserDataManager>.Instance.GetUserMoney().ToIntegerString(2, true);
     }
 
     [Fact]
@@ -36,7 +36,7 @@ public class SystemTests : TestGame
         Restart();
         StartGame();
         Assert.Equal("5K", Money());
-        Assert.Equal("5K", Singleton<UserDataManager>.Instance.GetTotalMoney().ToString());
+        Assert.Equal("5K", Singleton<UserDataManager>.Instance.GetTotalMoney().ToIntegerString(2, true));
     }
 
     [Fact]
