@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Jalsarix.GoldMiner
 {
@@ -13,14 +12,9 @@ namespace Jalsarix.GoldMiner
 
         public BusinessManager()
         {
-            string[] lines = Resources.Load<TextAsset>("Config/Business").text.Replace("\r", string.Empty).Split('\n');
-            for (int i = 1; i < lines.Length; i++)
+            foreach (string[] row in CSVModelManager.ReadRows("Business"))
             {
-                if (lines[i].Trim().Length > 0)
-                {
-                    string[] row = lines[i].Split(',');
-                    businessList.Add(new BusinessItem { upgradeCost = new BigNumber().SetNumber(ConvertUtil.Str2Double(row[0]), ConvertUtil.Str2Int(row[1])) });
-                }
+                businessList.Add(new BusinessItem { upgradeCost = new BigNumber().SetNumber(ConvertUtil.Str2Double(row[0]), ConvertUtil.Str2Int(row[1])) });
             }
         }
     }

@@ -80,7 +80,10 @@ namespace Jalsarix.GoldMiner
             return mapMineList.FindAll(model => model.level == level);
         }
 
-        private static List<string[]> ReadRows(string table)
+        /// <summary>
+        /// The rows of a CSV table under the header line, split at commas.
+        /// </summary>
+        internal static List<string[]> ReadRows(string table)
         {
             List<string[]> rows = new List<string[]>();
             string[] lines = Resources.Load<TextAsset>("Config/" + table).text.Replace("\r", string.Empty).Split('\n');
