@@ -40,8 +40,9 @@ public class AdVentureController
     }
     public bool UnlockAfrica()
     {
-        // Already launched returns true without charging, so calling this again to travel is free.
-        if (Singleton<UserDataManager>.Instance.GetIsLaunchedAfrica())
+        // An owned region (either flag, as in GetAfricaState) returns true without charging, so
+        // calling this again to travel is free.
+        if (Singleton<UserDataManager>.Instance.GetIsAfricaUnlock() || Singleton<UserDataManager>.Instance.GetIsLaunchedAfrica())
             return true;
         if (Singleton<UserDataManager>.Instance.GetUserMoney().isBiggerThan(this.mAfricaNumber))
         {

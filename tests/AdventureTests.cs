@@ -89,6 +89,16 @@ public class AdventureTests : TestGame
 
         Restart();
         UserDataManager.Instance.SetIsLaunchedAfrica(false);
+        PlayerPrefs.SetInt("IsAfricaUnlock", 1);
+        OpenOnLevel(1);
+        UserDataManager.Instance.AddUserMoney(new BigNumber().SetNumber(20, 3));
+        Click("button_africa");
+        Assert.Equal(2, LevelManager.Instance.GetCurrentLevel());
+        PlayerPrefs.SetInt("CurrentLevel", 1);
+        Assert.Equal("20B", UserDataManager.Instance.GetUserMoney().ToIntegerString(0, true));
+
+        Restart();
+        PlayerPrefs.SetInt("IsAfricaUnlock", 0);
         PlayerPrefs.SetInt("CurrentLevel", 102);
         UserDataManager.Instance.AddUserMoney(new BigNumber().SetNumber(1, 6));
         OpenOnLevel(102, Event("Harvest Festival", -10, 1000));
