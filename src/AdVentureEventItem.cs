@@ -109,14 +109,21 @@ public class AdVentureEventItem : MonoBehaviour
             return;
         }
 
-        // Finished events have no countdown, so per-frame work stops here.
+        // Finished events have no countdown, so per-frame work stops here. An item that was drawn
+        // running (its timer shows) is drawn again as a past event when its finish passes.
         if(adventureEventModel.FinishEventActiv)
         {
+            if (_TimeSpr.activeSelf)
+                InitFinishEvent();
             return;
         }
 
         if (adventureEventModel.BeginEventActiv)
         {
+            // An item that was drawn upcoming (its banner shows) is drawn again as running when
+            // its start passes.
+            if (_StartEventBanner.activeSelf)
+                InitBeginEvent();
             UpdateEventTime();
         }
 

@@ -141,7 +141,8 @@ public class AdventureTests : TestGame
     public void EventsListRunningThenComingThenPastWithMovingCountdowns()
     {
         AdventureEventModel running = Event("Harvest Festival", -100, 90061);
-        OpenOnLevel(2, running, Event("Winter Market", 3725, 9000), Event("Music Festival", -900, -500), Event("Winter Market", -50, 200));
+        AdventureEventModel coming = Event("Winter Market", 3725, 9000);
+        OpenOnLevel(2, running, coming, Event("Music Festival", -900, -500), Event("Winter Market", -50, 200));
         Assert.NotNull(Find("new_event"));
         Click("title_with_event");
         Assert.Null(Find("new_event"));
@@ -159,6 +160,14 @@ public class AdventureTests : TestGame
         running.finishEventTime -= 86400;
         PlayerLoop.Step();
         Assert.StartsWith("00:01:01:0", items[1].Find("time/time_label").GetComponent<UILabel>().text);
+        coming.startEventTime -= 3800;
+        PlayerLoop.Step();
+        Assert.False(items[2].Find("start_banner").gameObject.activeSelf);
+        Assert.True(items[2].Find("launch_button").gameObject.activeSelf);
+        coming.finishEventTime -= 9100;
+        PlayerLoop.Step();
+        Assert.Equal("Previous Events", items[2].Find("description").GetComponent<UILabel>().text);
+        Assert.False(items[2].Find("launch_button").gameObject.activeSelf);
 
         Click("title_with_event");
         Assert.NotNull(Find("map_europe_item"));
