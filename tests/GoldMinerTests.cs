@@ -59,6 +59,14 @@ public class GoldMinerTests : TestGame
         Assert.Equal(19, Indices().Count);
         Assert.False(GameUIUtils.IsShowWindow(WindowID.WindowID_HookGuide));
         NoErrors();
+
+        CSVModelManager.Instance.MineModelList[1].picture = "missing";
+        MineManager.Instance.RefreshMine();
+        Mine last = MineManager.Instance.CacheMineList[19];
+        HookManager.Instance.curCatcheMine = last;
+        HookManager.Instance.GetMine();
+        Assert.True(last == null);
+        Assert.EndsWith(",18]", CommonDataManager.Instance.UserCacheMine);
     }
 
     [Fact]

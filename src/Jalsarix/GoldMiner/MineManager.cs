@@ -49,14 +49,14 @@ namespace Jalsarix.GoldMiner
             }
         }
         /// <summary>
-        /// Matches by index rather than reference. The object destroyed is target, not the list
-        /// entry.
+        /// Matches by index rather than reference, passing over the null entries of mines that
+        /// could not be made. The object destroyed is target, not the list entry.
         /// </summary>
         public void DestroyMine(Mine target)
         {
             for (int i = 0; i < cacheMineList.Count; ++i)
             {
-                if (cacheMineList[i].index == target.index)
+                if (cacheMineList[i] != null && cacheMineList[i].index == target.index)
                 {
                     RemoveOfflineCacheList(cacheMineList[i].index);
                     Object.Destroy(target.gameObject);
@@ -137,8 +137,8 @@ namespace Jalsarix.GoldMiner
             Singleton<NotificationController>.Instance.SendNotification((uint)InGameCommand.REFRESH_MINE_MAP);
         }
         /// <summary>
-        /// Returns null when the prefab is missing or the type is neither 0 (Gold) nor 1 (Stone);
-        /// that null still goes into cacheMineList.
+        /// Returns null when the prefab is missing or the type is neither 0 (Gold) nor 1 (Stone),
+        /// destroying the object made for an unknown type; that null still goes into cacheMineList.
         /// </summary>
         private Mine InitMine(MineModel mineModel, Vector2 pos,int index)
         {
@@ -160,7 +160,10 @@ namespace Jalsarix.GoldMiner
                     break;
             }
             if (result == null)
+            {
+                Object.Destroy(go);
                 return null;
+            }
             result.index = index;
             result.size = mineModel.size;
             result.goldValue = new BigNumber().SetNumber(mineModel.priceNum, mineModel.priceUnit);
