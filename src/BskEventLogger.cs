@@ -375,7 +375,7 @@ public class BskEventModel {
 
     /// <summary>
     /// Builds JSON by hand from public fields, writing every value as a quoted string and skipping
-    /// empty ones; values are not escaped.
+    /// empty ones; backslashes and quotes in values are escaped.
     /// </summary>
     public string ToJson()
     {
@@ -391,7 +391,7 @@ public class BskEventModel {
                     .Append(property.Name)
                     .Append("\":")
                     .Append("\"")
-                    .Append(property.GetValue(this).ToString())
+                    .Append(property.GetValue(this).ToString().Replace("\\", "\\\\").Replace("\"", "\\\""))
                     .Append("\"")
                     .Append(",");
             }

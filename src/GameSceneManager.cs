@@ -24,8 +24,9 @@ public class GameSceneManager
         
         SceneManager.LoadScene(sceneName);
 
-        // Handlers are added on every load and never removed, so each call adds another
-        // subscription.
+        // Handlers are taken off before they are added, so repeated loads keep one subscription.
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneUnloaded -= OnSceneUnLoaded;
         SceneManager.sceneLoaded += OnSceneLoaded;
         SceneManager.sceneUnloaded += OnSceneUnLoaded;
     }
@@ -36,6 +37,8 @@ public class GameSceneManager
         
         SceneManager.LoadSceneAsync(sceneName);
 
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneUnloaded -= OnSceneUnLoaded;
         SceneManager.sceneLoaded += OnSceneLoaded;
         SceneManager.sceneUnloaded += OnSceneUnLoaded;
     }
