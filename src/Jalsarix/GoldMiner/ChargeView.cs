@@ -124,16 +124,15 @@ namespace Jalsarix.GoldMiner
 
         protected override List<uint> AddNotify()
         {
-            // Notification 13 refreshes the shown diamond balance after it changes.
-            notifyList.Add(13u);
+            // A diamond change refreshes the shown balance.
+            notifyList.Add((uint)InGameCommand.DIAMOND_CHANGED);
             return notifyList;
         }
         protected override void HandleNoti(Notification notification)
         {
-            uint num = notification.name;
-            switch (num)
+            switch (notification.name)
             {
-                case 13u:
+                case (uint)InGameCommand.DIAMOND_CHANGED:
                     UpdataDiamondLabel();
                     break;
             }

@@ -46,17 +46,16 @@ namespace Jalsarix.GoldMiner
 
         protected override List<uint> AddNotify()
         {
-            notifyList.Add(4u);
+            notifyList.Add((uint)InGameCommand.CATCH_MINE_RESULT);
             return notifyList;
         }
 
         protected override void HandleNoti(Notification notification)
         {
-            uint num = notification.name;
-            switch (num)
+            switch (notification.name)
             {
-                case 4u:
-                    // Notification 4 ends this guide.
+                case (uint)InGameCommand.CATCH_MINE_RESULT:
+                    // A catch ends this guide.
                     GuideManager.Instance.CloseGuide(guideType);
 
                     break;
