@@ -94,13 +94,12 @@ public class LoginBottomView : MonoBehaviour
     //检查是已显示过广告引导
     private bool HadShowAdGuide()
     {
-        // ShowedGuide is a JSON array of guide ids, and id 9 marks the ad guide as shown. An empty
-        // or missing string counts as not shown.
+        // ShowedGuide is a JSON array of guide ids. An empty or missing string counts as not shown.
         string json = Singleton<CommonNativaDataManager>.Instance.ShowedGuide;
         if (!string.IsNullOrEmpty(json))
         {
             List<int> guideItemList = JsonMapper.ToObject<List<int>>(json);
-            if (guideItemList.Contains(9))
+            if (guideItemList.Contains((int)GuideID.WatchAD))
             {
                 return true;
             }
@@ -237,18 +236,18 @@ public class LoginBottomView : MonoBehaviour
     {
         Singleton<SoundManager>.Instance.playButtonClip();
         GameUIUtils.OnShowWindow(WindowID.WindowID_Adventure);
-        if (!Singleton<GuideManager>.Instance.ShowedGuideList.Contains(13))
+        if (!Singleton<GuideManager>.Instance.ShowedGuideList.Contains((int)GuideID.AdventureAfricaGuide))
         {
-            Singleton<GuideManager>.Instance.ShowGuideView(13);
+            Singleton<GuideManager>.Instance.ShowGuideView((int)GuideID.AdventureAfricaGuide);
             Facade.Instance.SendNotification("cmd_show_adventure_guide");
         }
     }
 
     private void InitBottomView()
     {
-        // The shop, ad and adventure buttons are hidden until guide 7 has been shown. The later
-        // check overrides that once mainList[1] is unlocked.
-        if (Singleton<GuideManager>.Instance.ShowedGuideList == null || (!Singleton<GuideManager>.Instance.ShowedGuideList.Contains(7)))
+        // The shop, ad and adventure buttons are hidden until the second-product guide has been
+        // shown. The later check overrides that once mainList[1] is unlocked.
+        if (Singleton<GuideManager>.Instance.ShowedGuideList == null || (!Singleton<GuideManager>.Instance.ShowedGuideList.Contains((int)GuideID.BuySecondProduct)))
         {
             ShowBottomViews(false);
         }

@@ -28,11 +28,11 @@ public class LoginHelper
 
     public void CheckGuide(int index, UserProductModel currentProductModel)
     {
-        // Product 0 reaching 50 units triggers guide 8. This check runs on every call that meets
-        // the condition.
+        // Product 0 reaching 50 units triggers the buy-rate guide. This check runs on every call
+        // that meets the condition.
         if (index == 0 && currentProductModel.Number >= CHANG_BUY_RATE_NUM)
         {
-            Singleton<GuideManager>.Instance.ShowGuideView(8);
+            Singleton<GuideManager>.Instance.ShowGuideView((int)GuideID.ChangeBuyRate);
         }
 
         // The rate prompt is shown only if the user never quit it, never rated, and it isn't
