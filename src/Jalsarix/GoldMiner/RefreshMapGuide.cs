@@ -30,8 +30,7 @@ namespace Jalsarix.GoldMiner
             }
             // The panel slides out and the guide closes whether or not the purchase happened.
             TweenPos.PlayReverse();
-            EventDelegate.Callback callback = new EventDelegate.Callback(ComeOut);
-            TweenPos.SetOnFinished(callback);
+            TweenPos.SetOnFinished(ComeOut);
         }
 
         private void ComeOut() {

@@ -126,9 +126,7 @@ namespace Jalsarix.GoldMiner
 
         void GoldSlotsDisappear()
         {
-            TweenPos(goldSlotsPanel, new Vector3(0,0,0), new Vector3(0,-1500,0), 0.25f, new EventDelegate.Callback(() => {
-                DestroyGoldTween();                
-            }));
+            TweenPos(goldSlotsPanel, new Vector3(0,0,0), new Vector3(0,-1500,0), 0.25f, DestroyGoldTween);
             TweenSca(goldSlotsPanel, new Vector3(1, 1, 1), new Vector3( 0, 0, 0 ), 0.5f);
         }
 
@@ -170,12 +168,12 @@ namespace Jalsarix.GoldMiner
         {
             // Six segments of 60 degrees fill the circle.
             float delta = 60;
-            List<RandomUtil.RandomObject> List = new List<RandomUtil.RandomObject>();
-            foreach (SlotsModel SlotsModel in currenSlotsList)
+            List<RandomUtil.RandomObject> randomList = new List<RandomUtil.RandomObject>();
+            foreach (SlotsModel slotsModel in currenSlotsList)
             {
-                List.Add(new RandomUtil.RandomObject(SlotsModel.weight, SlotsModel.id));
+                randomList.Add(new RandomUtil.RandomObject(slotsModel.weight, slotsModel.id));
             }
-            int index = RandomUtil.GetRandomNumberByWeight(List);
+            int index = RandomUtil.GetRandomNumberByWeight(randomList);
             currentGoldBonusId = index;
             // Rotation is negative, so the wheel turns clockwise; index 1 lands at 0 degrees.
             return -delta * (index - 1);

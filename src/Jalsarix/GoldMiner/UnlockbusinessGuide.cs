@@ -50,14 +50,12 @@ namespace Jalsarix.GoldMiner
                 secondBusiness.SetActive(true);
                 btn.SetActive(false);
                 DialogTween.PlayReverse();
-                EventDelegate.Callback EndDialog = new EventDelegate.Callback(ComeIn);
-                DialogTween.SetOnFinished(EndDialog);
+                DialogTween.SetOnFinished(ComeIn);
 
             }
             else {
                 DialogTween.PlayReverse();
-                EventDelegate.Callback EndDialog = new EventDelegate.Callback(Finished);
-                DialogTween.SetOnFinished(EndDialog);
+                DialogTween.SetOnFinished(Finished);
             }
             
         }
@@ -67,8 +65,7 @@ namespace Jalsarix.GoldMiner
             // on that tween.
             DialogTween = UITweener.Begin<TweenPosition>(DialogTween.gameObject, 0.5f);
             DialogTween.PlayForward();
-            EventDelegate.Callback EndDialog = new EventDelegate.Callback(ShowHead);
-            DialogTween.SetOnFinished(EndDialog);
+            DialogTween.SetOnFinished(ShowHead);
 
         }
 
