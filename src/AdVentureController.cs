@@ -22,21 +22,21 @@ public class AdVentureController
             this.mEuropeNumber = Singleton<UserDataManager>.Instance.getEurope2LockNumber();
         }
     }
-    public AdVentureController.AdventureStatus GetAfricaState()
+    public AdventureStatus GetAfricaState()
     {
         // Either flag counts as owned, so a player who unlocked Africa by another route is never
         // charged here.
-        if ((Singleton<UserDataManager>.Instance.GetIsAfricaUnlock() || Singleton<UserDataManager>.Instance.GetIsLaunchedAfrica()))
+        if (Singleton<UserDataManager>.Instance.GetIsAfricaUnlock() || Singleton<UserDataManager>.Instance.GetIsLaunchedAfrica())
         {
-            return AdVentureController.AdventureStatus.hasBuy;
+            return AdventureStatus.hasBuy;
         }
         // isBiggerThan decides affordability. If it is a strict comparison, money exactly equal to
         // the price reports canNotBuy.
         if (Singleton<UserDataManager>.Instance.GetUserMoney().isBiggerThan(this.mAfricaNumber))
         {
-            return AdVentureController.AdventureStatus.canBuy;
+            return AdventureStatus.canBuy;
         }
-        return AdVentureController.AdventureStatus.canNotBuy;
+        return AdventureStatus.canNotBuy;
     }
     public bool UnlockAfrica()
     {
@@ -57,18 +57,18 @@ public class AdVentureController
         }
         return false;
     }
-    public AdVentureController.AdventureStatus GetEuropeState()
+    public AdventureStatus GetEuropeState()
     {
         // Unlike Africa, only the launched flag counts as owned here.
         if (Singleton<UserDataManager>.Instance.GetIsLaunchedEurope())
         {
-            return AdVentureController.AdventureStatus.hasBuy;
+            return AdventureStatus.hasBuy;
         }
         if (Singleton<UserDataManager>.Instance.GetUserMoney().isBiggerThan(this.mEuropeNumber))
         {
-            return AdVentureController.AdventureStatus.canBuy;
+            return AdventureStatus.canBuy;
         }
-        return AdVentureController.AdventureStatus.canNotBuy;
+        return AdventureStatus.canNotBuy;
     }
     public bool UnlockEurope()
     {

@@ -248,7 +248,7 @@ public class AdVentureMediator : WindowMediator
         GameObject _TitleWithoutEvent = allObjects["title_without_event"];
         // The events tab is hidden in check mode, on level 1 before any claim, when the event list
         // is empty, or inside the event level itself.
-        if ((isCheckMode || (LevelManager.Instance.IsLevel_1() && Singleton<UserDataManager>.Instance.GetClaimTimes() == 0)  ||((adventureEventModelList.Count == 0)) || LevelManager.Instance.IsLevelEvent()))
+        if (isCheckMode || (LevelManager.Instance.IsLevel_1() && Singleton<UserDataManager>.Instance.GetClaimTimes() == 0) || adventureEventModelList.Count == 0 || LevelManager.Instance.IsLevelEvent())
         {
             _TitleWithEvent.SetActive(false);
             _TitleWithoutEvent.SetActive(true);
