@@ -135,15 +135,15 @@ namespace ALRALOR
 			StringBuilder stringBuilder = new StringBuilder();
 			StackTrace stackTrace = new StackTrace();
 			StackFrame[] frames = stackTrace.GetFrames();
-			int num = frames.Length;
+			int frameCount = frames.Length;
 			// Caps the trace at four frames. Frame 0 is GetStackInfo itself and frame 1 its
 			// caller, so only about two frames above ReportException appear. Entries are appended
 			// with no separator.
-			if ( num > 4 )
+			if ( frameCount > 4 )
 			{
-				num = 4;
+				frameCount = 4;
 			}
-			for ( int i = 0; i < num; i++ )
+			for ( int i = 0; i < frameCount; i++ )
 			{
 				MethodBase method = frames[i].GetMethod();
 				stringBuilder = stringBuilder.Append( string.Format( "[CALL STACK][{0}]: {1}.{2}", i, method.DeclaringType.FullName, method.Name ) );
