@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start, the bottom bar and the menu (issue 3).</summary>
+/// <summary>The start, the bottom bar and the menu.</summary>
 public class StartTests : TestGame
 {
     [Fact]
